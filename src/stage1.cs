@@ -13,6 +13,7 @@ public class stage1 : MonoBehaviour
   public GameObject camera;
   public GameObject player;
   public GameObject respawn;
+  public GameObject stage2;
   public bool clear;
   void Start()
   {
@@ -90,6 +91,7 @@ public class stage1 : MonoBehaviour
       boss1.transform.Translate(new Vector3(0, 2));
       // Once clear is set, the next Update destroys this spawner.
       clear = true;
+      stage2.SetActive(true);
     }
   }
 
