@@ -30,7 +30,7 @@ public class boss1: MonoBehaviour
       y = r * Mathf.Sin(offset * i + start);
       Vector3 pos = new Vector3(x, y);
       GameObject shot;
-      float angle = offset * i * 180 / Mathf.PI;
+      float angle = (offset * i + start) * 180 / Mathf.PI;
       // Shots spawn at firePt minus the offset yet move along +offset, so each one starts opposite
       // its travel direction.
       shot = Instantiate(bul, firePt.position - pos, Quaternion.AngleAxis(angle - 90, Vector3.forward)) as GameObject;
@@ -48,15 +48,13 @@ public class boss1: MonoBehaviour
   void Update()
   {
     if (health <= 0) { Destroy(this.gameObject); }
-    // Five passes per frame, but only a pass that finds timer exactly 0 fires; later passes count
-    // the timer down again.
-    for (int i = 1; i < 6; i++)
+    if (timer == 0)
     {
-      if (timer == 0)
+      for (int i = 1; i < 6; i++)
       {
         for (int j = 1; j < 5; j++)
         {
-          // off grows by 0.1 rad per volley, so the pattern keeps rotating over time.
+          // off grows by 0.1 rad per group of rings, so the pattern keeps rotating over time.
           off = off + 0.1f;
           Ring(types[0], 5, 10, ((2 * Mathf.PI / 5) * i) + ((2 * j) * Mathf.PI / 32) + off, 5);
           Ring(types[0], 5, 10, ((2 * Mathf.PI / 5) * i) + ((2 * j) * Mathf.PI / 32) + (3 * Mathf.PI / 5)+ off, 5);
@@ -64,11 +62,11 @@ public class boss1: MonoBehaviour
           // rings.
           Ring(types[1], 5, 10, -((2 * Mathf.PI / 5) * i) - ((2 * j) * Mathf.PI / 32) - off, 5);
           Ring(types[1], 5, 10, -((2 * Mathf.PI / 5) * i) - ((2 * j) * Mathf.PI / 32) - (3 * Mathf.PI / 5) - off, 5);
-          timer = timer + fireRate;
         }
       }
-      else if (timer < 0) { timer = 0; }
-      else timer = timer - Time.deltaTime;
+      timer = timer + fireRate;
     }
+    else if (timer < 0) { timer = 0; }
+    else timer = timer - Time.deltaTime;
   }
 }

@@ -154,7 +154,17 @@ public class jobs
       Run("", 1);
     }
     // minion1, minion2, minion3, miniboss, boss1, minion4, miniboss with bulletPattern, boss2
-    Assert.Equal(new[] { 1, 16, 32, 17, 16, 1, 29, 38 }, fired);
+    Assert.Equal(new[] { 1, 16, 32, 17, 80, 1, 29, 38 }, fired);
+    // boss1 fires its next volley of all five arms once fireRate (1.5 s) has passed.
+    Object.Instantiate(game.first.enemies[4]);
+    var volleys = new List<int>();
+    for (int i = 0; i < 120; i++)
+    {
+      int before = game.Count("bullet");
+      Run("", 1);
+      if (game.Count("bullet") - before > 40) volleys.Add(i);
+    }
+    Assert.Equal(new[] { 0, 93 }, volleys);
   }
 
   [Fact]
