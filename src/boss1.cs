@@ -33,7 +33,7 @@ public class boss1: MonoBehaviour
       float angle = (offset * i + start) * 180 / Mathf.PI;
       // Shots spawn at firePt minus the offset yet move along +offset, so each one starts opposite
       // its travel direction.
-      shot = Instantiate(bul, firePt.position - pos, Quaternion.AngleAxis(angle - 90, Vector3.forward)) as GameObject;
+      shot = Instantiate(bul, firePt.position - pos, Quaternion.AngleAxis(angle - 90, Vector3.forward));
       shot.GetComponent<Rigidbody2D>().velocity = new Vector2(x * speed, y * speed);
     }
   }

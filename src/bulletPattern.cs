@@ -33,13 +33,13 @@ public class bulletPattern : MonoBehaviour
       float angle = offset * i * 180 / Mathf.PI;
       // Rotation uses +90 here, where the bosses use -90, so the sprite facing differs between the
       // two.
-      shot = Instantiate(types[0], firePt.position - pos, Quaternion.AngleAxis(angle + 90, Vector3.forward)) as GameObject;
+      shot = Instantiate(types[0], firePt.position - pos, Quaternion.AngleAxis(angle + 90, Vector3.forward));
       shot.GetComponent<Rigidbody2D>().velocity = new Vector2(x * speed, y * speed);
     }
   }
   void Single()
   {
-    GameObject shot = Instantiate(types[0], firePt.position, Quaternion.identity) as GameObject;
+    GameObject shot = Instantiate(types[0], firePt.position, Quaternion.identity);
   }
   // Update is called once per frame
   void Update()

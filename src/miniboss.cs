@@ -29,7 +29,7 @@ public class miniboss : MonoBehaviour
       Vector3 pos = new Vector3(x, y);
       GameObject shot;
       float angle = (offset * i + start) * 180 / Mathf.PI;
-      shot = Instantiate(bul, firePt.position - pos, Quaternion.AngleAxis(angle, Vector3.forward)) as GameObject;
+      shot = Instantiate(bul, firePt.position - pos, Quaternion.AngleAxis(angle, Vector3.forward));
       shot.GetComponent<Rigidbody2D>().velocity = new Vector2(x * speed, y * speed);
     }
   }

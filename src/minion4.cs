@@ -16,7 +16,7 @@ public class minion4 : MonoBehaviour
   }
   void Single()
   {
-    GameObject shot = Instantiate(types[0], firePt.position, Quaternion.identity) as GameObject;
+    GameObject shot = Instantiate(types[0], firePt.position, Quaternion.identity);
     // Fires straight down at speed.
     shot.GetComponent<Rigidbody2D>().velocity = new Vector2(0 * speed, -1 * speed);
   }

@@ -33,7 +33,7 @@ public class move : MonoBehaviour
       // Fire cooldown only ticks down while Z is held.
       if (timer == 0)
       {
-        GameObject shot = Instantiate(this.shot, firePt.position, Quaternion.identity) as GameObject;
+        GameObject shot = Instantiate(this.shot, firePt.position, Quaternion.identity);
         shot.GetComponent<Rigidbody2D>().velocity = new Vector2(0, 2);
         timer = timer + fireRate;
       }

@@ -8,7 +8,7 @@ public class screen : MonoBehaviour
     // Keeps a 1:1 view, letterboxing or pillarboxing the rest; e.g. 1920x1080 gives a width of
     // 1080/1920 = 0.5625, centered at x 0.21875.
     float targetaspect = 1;
-    float windowaspect = (float)Screen.width / (float)Screen.height;
+    float windowaspect = (float)Screen.width / Screen.height;
     float scaleheight = windowaspect / targetaspect;
     Camera camera = GetComponent<Camera>();
     if (scaleheight < 1.0f)
