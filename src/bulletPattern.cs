@@ -39,7 +39,7 @@ public class bulletPattern : MonoBehaviour
   }
   void Single()
   {
-    GameObject shot = Instantiate(types[0], firePt.position, Quaternion.identity);
+    Instantiate(types[0], firePt.position, Quaternion.identity);
   }
   // Update is called once per frame
   void Update()

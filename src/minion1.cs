@@ -18,7 +18,7 @@ public class minion1 : MonoBehaviour
   /// </summary>
   void Single()
   {
-    GameObject shot = Instantiate(types[0], firePt.position, Quaternion.identity);
+    Instantiate(types[0], firePt.position, Quaternion.identity);
   }
   void OnTriggerEnter2D(Collider2D col)
   {

@@ -78,7 +78,7 @@ public class respawn : MonoBehaviour
       if (lives <= -1)
       {
         end = true;
-                GameObject lose2 = Instantiate(lose);
+                Instantiate(lose);
                 disable();
       }
   }

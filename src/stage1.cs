@@ -70,7 +70,7 @@ public class stage1 : MonoBehaviour
       pos = new Vector3(-1.6f, -1.3f);
       enemy2.transform.Translate(pos);
 
-      GameObject midboss = Instantiate(enemies[3]);
+      Instantiate(enemies[3]);
     }
     if (count == 5)
     {

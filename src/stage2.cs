@@ -74,11 +74,11 @@ public class stage2 : MonoBehaviour
     }
     if (count == 4)
     {
-      GameObject enemy = Instantiate(enemies[4]);
+      Instantiate(enemies[4]);
     }
     if (count == 5)
     {
-      GameObject enemy = Instantiate(enemies[5]);
+      Instantiate(enemies[5]);
     }
     // Count 6 follows the last wave being emptied and shows the win screen.
     if (count == 6)
@@ -107,7 +107,7 @@ public class stage2 : MonoBehaviour
     else {
       // The win screen and the spawner's removal come in the same frame, so the win screen is
       // spawned only once.
-      GameObject menu = Instantiate(win);
+      Instantiate(win);
       Destroy(this.gameObject);
     }
   }
