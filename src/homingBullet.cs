@@ -13,8 +13,8 @@ public class homingBullet : MonoBehaviour {
     // Requires an object named "hitbox" in the scene; the aim is fixed once here.
     player = GameObject.Find("hitbox");
     Vector3 pos = transform.position;
-    Vector3 enemy = player.transform.position;
-    direction = enemy - pos;
+    Vector3 target = player.transform.position;
+    direction = target - pos;
     dx = -pos.x + player.transform.position.x;
     dy = -pos.y + player.transform.position.y;
     // Atan only covers ±90°, so the sign check in Update picks which way the sprite faces; dx of 0

@@ -10,7 +10,7 @@ public class minion2 : MonoBehaviour
   public float r;
   private float x;
   private float y;
-  bool size;
+  bool swap;
   int health = 300;
   // Use this for initialization
   void Start()
@@ -45,15 +45,15 @@ public class minion2 : MonoBehaviour
     {
       // Alternates a slow ring (speed 6) and a fast ring (speed 12) of 16 shots each, both
       // starting at π.
-      if (!size)
+      if (!swap)
       {
         Ring(types[0], 16, 6, Mathf.PI, 1);
-        size = true;
+        swap = true;
       }
       else
       {
         Ring(types[1], 16, 12, Mathf.PI, 1);
-        size = false;
+        swap = false;
       }
       timer = timer + fireRate;
     }

@@ -10,7 +10,7 @@ public class minion3 : MonoBehaviour
   public float r;
   private float x;
   private float y;
-  bool size;
+  bool swap;
   float off = Mathf.PI/64;
   int health = 400;
   // Use this for initialization
@@ -46,16 +46,16 @@ public class minion3 : MonoBehaviour
     if (health <= 0) { Destroy(this.gameObject); }
     if (timer == 0)
     {
-      if (!size)
+      if (!swap)
       {
         Ring(types[0], 32, 15, Mathf.PI+off, 1);
-        size = true;
+        swap = true;
       }
       else
       {
         // Every other volley is shifted back by π/32, half the 2π/32 spacing.
         Ring(types[0], 32, 15, Mathf.PI - Mathf.PI/32 + off, 1);
-        size = false;
+        swap = false;
       }
       timer = timer + fireRate;
     }

@@ -37,8 +37,8 @@ public class respawn : MonoBehaviour
   void Update()
   {
     // Life icons are destroyed and rebuilt every frame, stacked 0.1 apart from the camera's y.
-    GameObject[] lifecount = GameObject.FindGameObjectsWithTag("life");
-    foreach (GameObject i in lifecount)
+    GameObject[] lifeicons = GameObject.FindGameObjectsWithTag("life");
+    foreach (GameObject i in lifeicons)
     {
       Destroy(i);
     }
