@@ -18,8 +18,8 @@ public class boss1: MonoBehaviour
    
   }
   /// <summary>
-  /// Spawns numFired/span projectiles spaced 2π/numFired apart from start; span 5 with 5 shots
-  /// fires one, e.g. numFired 5, span 5 gives 5/5 = 1 shot.
+  /// Spawns numFired/span projectiles spaced 2π/numFired apart from start; e.g. numFired 5 with
+  /// span 5 fires one.
   /// </summary>
   void Ring(GameObject bul, int numFired, float speed, float start = Mathf.PI, int span = 1)
   {
