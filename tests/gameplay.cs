@@ -7,10 +7,10 @@ using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// One test a job, through the scene that example/ builds and its frames, keys given as a player gives them.
-public class jobs
+// Tests of the game's play, through the scene that example/ builds and its frames, keys given as a player gives them.
+public class gameplay
 {
-  public jobs()
+  public gameplay()
   {
     game.Begin(1920, 1080);
   }
